@@ -70,7 +70,7 @@ public class leftarrow : MonoBehaviour
             price1.SetActive(false);
             // bus1 has no price or lock and is always selectable.
             bus1.SetActive(true);
-            Image.SetActive(false);
+            lockImage.SetActive(false);
             selectbtn.SetActive(true);
             isbusselected = true;
         }

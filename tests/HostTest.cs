@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.PostProcessing;
+using UnityEngine.UI;
 using Xunit;
 
 // The stand-in host's state is static, so tests run one at a time.
@@ -31,5 +33,28 @@ public abstract class HostTest
         wire?.Invoke(script);
         go.SetActive(active);
         return script;
+    }
+
+    // A FreeRoam GameManager with every vehicle shown, a Player car, a Booster and a full slider.
+    protected static GameManager MakeGameManager()
+    {
+        Obj("Car", "Player").AddComponent<Rigidbody>();
+        Obj("Booster", "Booster").AddComponent<ParticleSystem>();
+        var slider = Obj("NitroSlider").AddComponent<Slider>();
+        slider.maxValue = 100;
+        slider.value = 100;
+        return Make<GameManager>(g =>
+        {
+            g.Jaguar = Obj("Jaguar");
+            g.RedSpeed = Obj("RedSpeed");
+            g.BlueSpeed = Obj("BlueSpeed");
+            g.GreenSpeed = Obj("GreenSpeed");
+            g.YellowSpeed = Obj("YellowSpeed");
+            g.PurpleSpeed = Obj("PurpleSpeed");
+            g.Nitroslider = slider;
+            g.post = new PostProcessingProfile();
+            g.Nitro = Obj("Nitro");
+            g.text = Obj("CashText").AddComponent<Text>();
+        });
     }
 }
