@@ -38,10 +38,11 @@ public class CarVelocityCheck : MonoBehaviour
     }
     void speedy()
     {
-        // After more than 3 s below speed 1 the car jumps to a waypoint. It moves each time a
-        // nearer one is found, ending at the nearest within the limit.
+        // After more than 3 s below speed 1 the car faces the nearest waypoint within the limit
+        // and jumps to it.
         if (timer > 3)
         {
+            nearestWaypoint = null;
             foreach (GameObject tempObj in wayPoint)
             {
                 dist = Vector3.Distance(transform.position, tempObj.transform.position);
@@ -49,11 +50,14 @@ public class CarVelocityCheck : MonoBehaviour
                 {
                     maximumDistance = dist;
                     nearestWaypoint = tempObj;
-                    transform.position = nearestWaypoint.transform.position;
-                    transform.LookAt(nearestWaypoint.transform);
 
 
                 }
+            }
+            if (nearestWaypoint != null)
+            {
+                transform.LookAt(nearestWaypoint.transform);
+                transform.position = nearestWaypoint.transform.position;
             }
         }
         // Reset every frame, so past the first frame only waypoints nearer than 100 units count.
