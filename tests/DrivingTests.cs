@@ -5,8 +5,6 @@ using Xunit;
 
 public class DrivingTests : HostTest
 {
-    static Collider Col(string tag) => Obj(tag, tag).AddComponent<Collider>();
-
     [Fact]
     public void NitroDrainsWhileHeldPushesThePlayerAndRefillsAfterRelease()
     {

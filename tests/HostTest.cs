@@ -24,6 +24,9 @@ public abstract class HostTest
         return go;
     }
 
+    // A collider tagged as a trigger or collision message would hand it over.
+    protected static Collider Col(string tag) => Obj(tag, tag).AddComponent<Collider>();
+
     protected static T Make<T>(System.Action<T> wire = null, GameObject go = null) where T : MonoBehaviour, new()
     {
         go = go ?? Obj(typeof(T).Name);
