@@ -45,26 +45,26 @@ public class GarageTests : HostTest
         selectButton.SetActive(!locked);
     }
 
+    // Wires an arrow's carousel fields by their names, as the Inspector would.
+    void Wire(MonoBehaviour arrow)
+    {
+        System.Type type = arrow.GetType();
+        for (int i = 1; i <= 6; i++) type.GetField("bus" + i).SetValue(arrow, bus[i]);
+        for (int i = 1; i <= 5; i++) type.GetField("price" + i).SetValue(arrow, price[i]);
+        type.GetField("lockImage").SetValue(arrow, lockImage);
+        type.GetField("selectbtn").SetValue(arrow, selectButton);
+    }
+
+    string[] Clicks(System.Action click) => Enumerable.Range(0, 6).Select(_ => { click(); return Shown(); }).ToArray();
+
     [Fact]
     public void RightArrowStepsUpOneSlotAClick()
     {
         PlayerPrefs.SetString("BlueB", "blueCarPurchased");
-        var right = Make<rightarrow>(r =>
-        {
-            (r.bus1, r.bus2, r.bus3, r.bus4, r.bus5, r.bus6) = (bus[1], bus[2], bus[3], bus[4], bus[5], bus[6]);
-            (r.price1, r.price2, r.price3, r.price4, r.price5) = (price[1], price[2], price[3], price[4], price[5]);
-            (r.lockImage, r.selectbtn) = (lockImage, selectButton);
-        });
+        var right = Make<rightarrow>(Wire);
         Host.Step(0.1f);
 
-        var seen = new System.Collections.Generic.List<string>();
-        for (int click = 0; click < 6; click++)
-        {
-            right.OnMouseDown();
-            seen.Add(Shown());
-        }
-
-        Assert.Equal(new[] { "bus2$1 lock", "bus3 select", "bus4$3 lock", "bus5$4 lock", "bus6$5 lock", "bus6$5 lock" }, seen);
+        Assert.Equal(new[] { "bus2$1 lock", "bus3 select", "bus4$3 lock", "bus5$4 lock", "bus6$5 lock", "bus6$5 lock" }, Clicks(right.OnMouseDown));
     }
 
     [Fact]
@@ -72,22 +72,10 @@ public class GarageTests : HostTest
     {
         PlayerPrefs.SetString("YellowB", "yellowCarPurchased");
         Show(6, true);
-        var left = Make<leftarrow>(l =>
-        {
-            (l.bus1, l.bus2, l.bus3, l.bus4, l.bus5, l.bus6) = (bus[1], bus[2], bus[3], bus[4], bus[5], bus[6]);
-            (l.price1, l.price2, l.price3, l.price4, l.price5) = (price[1], price[2], price[3], price[4], price[5]);
-            (l.lockImage, l.selectbtn, l.Image) = (lockImage, selectButton, Obj("Image"));
-        });
+        var left = Make<leftarrow>(l => { Wire(l); l.Image = Obj("Image"); });
         Host.Step(0.1f);
 
-        var seen = new System.Collections.Generic.List<string>();
-        for (int click = 0; click < 6; click++)
-        {
-            left.OnMouseDown();
-            seen.Add(Shown());
-        }
-
-        Assert.Equal(new[] { "bus5 select", "bus4$3 lock", "bus3$2 lock", "bus2$1 lock", "bus1 select", "bus1 select" }, seen);
+        Assert.Equal(new[] { "bus5 select", "bus4$3 lock", "bus3$2 lock", "bus2$1 lock", "bus1 select", "bus1 select" }, Clicks(left.OnMouseDown));
     }
 
     [Fact]
