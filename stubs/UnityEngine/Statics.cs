@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Space }
+    public enum KeyCode { None, Escape, UpArrow, DownArrow }
 
     public static class Time
     {
@@ -14,7 +14,6 @@ namespace UnityEngine
 
         // The frame's seconds times timeScale.
         public static float deltaTime { get; internal set; }
-        public static float time => (float)Host.time;
         public static float fixedDeltaTime = 0.02f;
     }
 
