@@ -57,9 +57,7 @@ public class DrivingTests : HostTest
     public void FinishingLinePaysTheFirstPlayerAcross()
     {
         PlayerPrefs.SetInt("Cash", 500);
-        GameObject win = Obj("YouWin"), lose = Obj("YouLose");
-        win.SetActive(false);
-        lose.SetActive(false);
+        GameObject win = Hidden("YouWin"), lose = Hidden("YouLose");
         var line = MakeLine(MakeGameManager(), win, lose);
         Host.Step(0.1f);
 
@@ -70,8 +68,7 @@ public class DrivingTests : HostTest
 
         Host.Reset();
         PlayerPrefs.SetInt("Cash", 500);
-        lose = Obj("YouLose");
-        lose.SetActive(false);
+        lose = Hidden("YouLose");
         line = MakeLine(MakeGameManager(), Obj("YouWin"), lose);
         Host.Step(0.1f);
         line.gameObject.SendMessage("OnTriggerEnter", Col("EnemyCol"));
@@ -84,9 +81,7 @@ public class DrivingTests : HostTest
     public void CircuitLineCountsLapsAndDecidesOnTheSecond()
     {
         PlayerPrefs.SetInt("Cash", 500);
-        GameObject win = Obj("YouWin"), lose = Obj("YouLose");
-        win.SetActive(false);
-        lose.SetActive(false);
+        GameObject win = Hidden("YouWin"), lose = Hidden("YouLose");
         var label = Obj("CashText").AddComponent<Text>();
         var gate = Obj("LastCollider").AddComponent<Collider>();
         var line = Make<FinishingLineCircuit>(f => { f.gameM = MakeGameManager(); f.youWin = win; f.youlose = lose; f.text = label; f.lastCollider = gate.gameObject; });

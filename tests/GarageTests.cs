@@ -18,13 +18,8 @@ public class GarageTests : HostTest
             bus[i] = Obj("bus" + i);
             bus[i].SetActive(i == 1);
         }
-        for (int i = 1; i <= 5; i++)
-        {
-            price[i] = Obj("price" + i);
-            price[i].SetActive(false);
-        }
-        lockImage = Obj("lockImage");
-        lockImage.SetActive(false);
+        for (int i = 1; i <= 5; i++) price[i] = Hidden("price" + i);
+        lockImage = Hidden("lockImage");
         selectButton = Obj("selectbtn");
     }
 

@@ -24,6 +24,14 @@ public abstract class HostTest
         return go;
     }
 
+    // An object the scene holds switched off, such as a panel not yet shown.
+    protected static GameObject Hidden(string name)
+    {
+        var go = Obj(name);
+        go.SetActive(false);
+        return go;
+    }
+
     // A collider tagged as a trigger or collision message would hand it over.
     protected static Collider Col(string tag) => Obj(tag, tag).AddComponent<Collider>();
 

@@ -102,8 +102,7 @@ public class MenuTests : HostTest
     [Fact]
     public void QuitDialogOpensOnEscapeClosesOnClickAndQuits()
     {
-        var dialog = Obj("ExitDialog");
-        dialog.SetActive(false);
+        var dialog = Hidden("ExitDialog");
         Make<quitdialogueopen>(q => q.exitdialoguebox = dialog);
         var close = Make<close_dialogue>(c => c.dialogbox = dialog);
         var quit = Make<quitgame>();
@@ -204,9 +203,7 @@ public class MenuTests : HostTest
     [Fact]
     public void CameraSwitchCyclesThroughItsObjects()
     {
-        GameObject a = Obj("CamA"), b = Obj("CamB"), c = Obj("CamC");
-        b.SetActive(false);
-        c.SetActive(false);
+        GameObject a = Obj("CamA"), b = Hidden("CamB"), c = Hidden("CamC");
         var label = Obj("Label").AddComponent<Text>();
         var cams = Make<CameraSwitch>(s => { s.objects = new[] { a, b, c }; s.text = label; });
         Assert.Equal("CamA", label.text);
