@@ -87,16 +87,14 @@ public class HulkEnemyScript : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        // Punch and Kick hits do not check death, so hits after death still play GotHit and lower
-        // health.
-        if (col.gameObject.tag == "Punch")
+        if (col.gameObject.tag == "Punch" && !death)
         {
             anim.Play("GotHit");
             enemyDie(playerHit);
 
         }
 
-        if(col.gameObject.tag == "Kick")
+        if(col.gameObject.tag == "Kick" && !death)
         {
             anim.Play("GotHit");
              enemyDie(playerHit);
@@ -131,7 +129,7 @@ public class HulkEnemyScript : MonoBehaviour
 
         EnemyHealth -= amount;
 
-        // There is no death check here, so every hit at or below zero runs the death steps again.
+        // Callers check death first, so the death steps run once.
         if (EnemyHealth <= 0)
         {
             // Turns off navigation before pushing the body so the agent does not move it back.

@@ -133,9 +133,9 @@ public class EnemyScript : MonoBehaviour
     {
          
 
-        // Punch and Kick kill outright and do not check death, so a second hit pushes the body
-        // again and runs the death steps again.
-        if (col.gameObject.tag == "Punch")
+        // Punch and Kick kill outright; the death check keeps a second hit from running the death
+        // steps again.
+        if (col.gameObject.tag == "Punch" && !death)
         {
             rigi.AddForce(Vector3.up * forceImpact);
             rigi.AddForce(character.transform.forward * forceImpact);
@@ -149,7 +149,7 @@ public class EnemyScript : MonoBehaviour
 
         }
 
-        if(col.gameObject.tag == "Kick")
+        if(col.gameObject.tag == "Kick" && !death)
         {
             rigi.AddForce(character.transform.forward * forceImpact);
             anim.SetBool("Death", true);

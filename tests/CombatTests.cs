@@ -170,6 +170,10 @@ public class CombatTests : HostTest
         Assert.Equal(new Vector3(2, 0, 0), hulk.GetComponent<Rigidbody>().velocity);
         Assert.False(hulk.GetComponent<bl_MiniMapItem>().onMiniMap);
         Assert.False(hulk.Surrender.activeSelf);
+
+        Hit(hulk, "Punch");
+        Assert.Equal(20, anim.played.Count(s => s == "GotHit"));
+        Assert.Equal(new Vector3(2, 0, 0), hulk.GetComponent<Rigidbody>().velocity);
     }
 
     [Fact]
