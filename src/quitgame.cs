@@ -18,12 +18,22 @@ public class quitgame : MonoBehaviour
 
     public void exitgame()
     {
-        // With no loaded ad the game quits straight away.
+        // With no loaded ad the game quits straight away; else it quits once the ad is closed.
         if (Heyzap.HZIncentivizedAd.IsAvailable())
         {
+            Heyzap.HZIncentivizedAd.SetDisplayListener(delegate (string adState, string adTag)
+            {
+                if (adState == "hide" || adState == "failed")
+                {
+                    Application.Quit();
+                }
+            });
             Heyzap.HZIncentivizedAd.Show();
         }
-        Application.Quit();
+        else
+        {
+            Application.Quit();
+        }
     }
 
 

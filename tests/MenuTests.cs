@@ -124,6 +124,13 @@ public class MenuTests : HostTest
         Assert.False(Host.quit);
         quit.exitgame();
         Assert.True(Host.quit);
+
+        Host.quit = false;
+        Heyzap.HZIncentivizedAd.available = true;
+        quit.exitgame();
+        Assert.False(Host.quit);
+        Heyzap.HZIncentivizedAd.Close();
+        Assert.True(Host.quit);
     }
 
     [Fact]
