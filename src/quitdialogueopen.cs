@@ -14,8 +14,8 @@ public class quitdialogueopen : MonoBehaviour
     {
         // Runs every frame, so audio cannot stay paused while this is enabled.
         AudioListener.pause = false;
-        // GetKey stays true while held, repeating the ad and dialog each frame.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown holds for the first frame only, so a held key shows the ad and dialog once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Heyzap.HZInterstitialAd.Show();
             exitdialoguebox.SetActive(true);

@@ -17,9 +17,11 @@ namespace UnityEngine
         internal static double time;
         internal static long frame;
 
-        // Input that the host gives this frame: keys held, the mouse button pressed this frame
-        // (-1 for none, cleared after each step) and the mouse position in pixels.
+        // Input that the host gives this frame: keys held (and those held the frame before, for
+        // GetKeyDown), the mouse button pressed this frame (-1 for none, cleared after each step)
+        // and the mouse position in pixels.
         public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keysHeldBefore = new HashSet<KeyCode>();
         public static int mouseButtonDown = -1;
         public static Vector3 mousePosition;
 
@@ -38,6 +40,7 @@ namespace UnityEngine
             Time.deltaTime = 0;
             PlayerPrefs.DeleteAll();
             keysHeld.Clear();
+            keysHeldBefore.Clear();
             mouseButtonDown = -1;
             mousePosition = Vector3.zero;
             openedURLs.Clear();
@@ -80,6 +83,8 @@ namespace UnityEngine
                 else if (frame >= co.resumeFrame && time >= co.resumeAt) co.Resume();
             }
             mouseButtonDown = -1;
+            keysHeldBefore.Clear();
+            keysHeldBefore.UnionWith(keysHeld);
         }
 
         // Steps frames of the given length until the seconds have passed.

@@ -20,6 +20,7 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Host.keysHeld.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => GetKey(key) && !Host.keysHeldBefore.Contains(key);
         public static bool GetMouseButtonDown(int button) => Host.mouseButtonDown == button;
         public static Vector3 mousePosition => Host.mousePosition;
     }
