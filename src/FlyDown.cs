@@ -39,9 +39,9 @@ public class FlyDown : MonoBehaviour
 
         
 
-        // No layer mask is passed, so the first hit of any collider within rayheight blocks the
-        // Floor check.
-        if (Physics.Raycast(ray, out hit, rayheight))
+        // Only the Ground layer is hit, so other colliders within rayheight do not block the Floor
+        // check.
+        if (Physics.Raycast(ray, out hit, rayheight, layer))
         {
             
             if (hit.collider.tag == "Floor")

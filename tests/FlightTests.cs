@@ -30,6 +30,7 @@ public class FlightTests : HostTest
         var tron = Obj("Tron").transform;
         var floor = Obj("Floor", "Floor");
         floor.transform.position = new Vector3(0, -30, 0);
+        floor.layer = LayerMask.NameToLayer("Ground");
         floor.AddComponent<Collider>();
         var down = Make<FlyDown>(f => f.tron = tron);
 
