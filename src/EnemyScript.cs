@@ -224,7 +224,7 @@ public class EnemyScript : MonoBehaviour
     public void FinalShoot()
     {
         Shoot();
-        Invoke("DisableEffects", 0.2f);
+        Invoke("DisableEffects", effectsDisplayTime);
      
         
         

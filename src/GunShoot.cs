@@ -47,7 +47,7 @@ public class GunShoot : MonoBehaviour
     public void FinalShoot()
     {
         Shoot();
-        Invoke("DisableEffects", 0.2f);
+        Invoke("DisableEffects", effectsDisplayTime);
     }
 
     public void Shoot()
