@@ -64,7 +64,6 @@ public class GunShoot : MonoBehaviour
 
         if (Physics.Raycast(shootRay, out shootHit, range, shootableMask))
         {
-            EnemyScript enem = shootHit.collider.GetComponent<EnemyScript>();
             PlayerScript player = shootHit.collider.GetComponent<PlayerScript>();
 
             // Damage goes only to a PlayerScript on the same collider; other Hero-layer hits just
