@@ -21,7 +21,7 @@ public class leftarrow : MonoBehaviour
     public GameObject lock2text;
     public Text locktext;
     public int valueforlock;
-    string isjeeplocked;
+    string levelreached;
     bool isbusselected;
     private bool iscar2unlocked;
     public GameObject price1;
@@ -40,7 +40,7 @@ public class leftarrow : MonoBehaviour
     {
         // Purchase flags are read once here. A missing key reads as empty, never matches, and
         // leaves that vehicle locked.
-        isjeeplocked = PlayerPrefs.GetString("savedlevel");
+        levelreached = PlayerPrefs.GetString("savedlevel");
         carz = PlayerPrefs.GetString("RedB");
         carzB = PlayerPrefs.GetString("BlueB");
         carzG = PlayerPrefs.GetString("GreenB");
@@ -53,7 +53,7 @@ public class leftarrow : MonoBehaviour
     {
         // While savedlevel is "Robot5", this shows the select button every frame, over any hiding
         // a click did.
-        if (isjeeplocked == "Robot5")
+        if (levelreached == "Robot5")
         {
             selectbtn.SetActive(true);
         }
